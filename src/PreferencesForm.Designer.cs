@@ -1,0 +1,331 @@
+namespace Brimelio.LogViewer {
+    partial class PreferencesForm {
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing) {
+            if (disposing && (components != null)) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent() {
+            this.colorsGroupBox = new System.Windows.Forms.GroupBox();
+            this.normalRichTextBox = new System.Windows.Forms.RichTextBox();
+            this.normalColorButton = new System.Windows.Forms.Button();
+            this.label2 = new System.Windows.Forms.Label();
+            this.errorRichTextBox = new System.Windows.Forms.RichTextBox();
+            this.warningRichTextBox = new System.Windows.Forms.RichTextBox();
+            this.debugRichTextBox = new System.Windows.Forms.RichTextBox();
+            this.displayFontRichTextBox = new System.Windows.Forms.RichTextBox();
+            this.errorColorButton = new System.Windows.Forms.Button();
+            this.warningColorButton = new System.Windows.Forms.Button();
+            this.debugColorButton = new System.Windows.Forms.Button();
+            this.displayFontButton = new System.Windows.Forms.Button();
+            this.label5 = new System.Windows.Forms.Label();
+            this.label4 = new System.Windows.Forms.Label();
+            this.label3 = new System.Windows.Forms.Label();
+            this.label1 = new System.Windows.Forms.Label();
+            this.fontDialog = new System.Windows.Forms.FontDialog();
+            this.cancelButton = new System.Windows.Forms.Button();
+            this.okButton = new System.Windows.Forms.Button();
+            this.defaultsButton = new System.Windows.Forms.Button();
+            this.colorDialog = new System.Windows.Forms.ColorDialog();
+            this.colorsGroupBox.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // colorsGroupBox
+            // 
+            this.colorsGroupBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.colorsGroupBox.Controls.Add(this.normalRichTextBox);
+            this.colorsGroupBox.Controls.Add(this.normalColorButton);
+            this.colorsGroupBox.Controls.Add(this.label2);
+            this.colorsGroupBox.Controls.Add(this.errorRichTextBox);
+            this.colorsGroupBox.Controls.Add(this.warningRichTextBox);
+            this.colorsGroupBox.Controls.Add(this.debugRichTextBox);
+            this.colorsGroupBox.Controls.Add(this.displayFontRichTextBox);
+            this.colorsGroupBox.Controls.Add(this.errorColorButton);
+            this.colorsGroupBox.Controls.Add(this.warningColorButton);
+            this.colorsGroupBox.Controls.Add(this.debugColorButton);
+            this.colorsGroupBox.Controls.Add(this.displayFontButton);
+            this.colorsGroupBox.Controls.Add(this.label5);
+            this.colorsGroupBox.Controls.Add(this.label4);
+            this.colorsGroupBox.Controls.Add(this.label3);
+            this.colorsGroupBox.Controls.Add(this.label1);
+            this.colorsGroupBox.Location = new System.Drawing.Point(12, 12);
+            this.colorsGroupBox.Name = "colorsGroupBox";
+            this.colorsGroupBox.Size = new System.Drawing.Size(450, 229);
+            this.colorsGroupBox.TabIndex = 0;
+            this.colorsGroupBox.TabStop = false;
+            this.colorsGroupBox.Text = "Font:";
+            // 
+            // normalRichTextBox
+            // 
+            this.normalRichTextBox.BackColor = System.Drawing.Color.White;
+            this.normalRichTextBox.Location = new System.Drawing.Point(106, 66);
+            this.normalRichTextBox.Margin = new System.Windows.Forms.Padding(3, 12, 3, 0);
+            this.normalRichTextBox.Multiline = false;
+            this.normalRichTextBox.Name = "normalRichTextBox";
+            this.normalRichTextBox.ReadOnly = true;
+            this.normalRichTextBox.Size = new System.Drawing.Size(254, 28);
+            this.normalRichTextBox.TabIndex = 13;
+            this.normalRichTextBox.TabStop = false;
+            this.normalRichTextBox.Text = "Normal log entry text";
+            // 
+            // normalColorButton
+            // 
+            this.normalColorButton.Location = new System.Drawing.Point(366, 69);
+            this.normalColorButton.Name = "normalColorButton";
+            this.normalColorButton.Size = new System.Drawing.Size(75, 23);
+            this.normalColorButton.TabIndex = 14;
+            this.normalColorButton.Text = "Set Color...";
+            this.normalColorButton.UseVisualStyleBackColor = true;
+            this.normalColorButton.Click += new System.EventHandler(this.ColorButton_Click);
+            // 
+            // label2
+            // 
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(15, 74);
+            this.label2.Margin = new System.Windows.Forms.Padding(12, 12, 3, 3);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(70, 13);
+            this.label2.TabIndex = 12;
+            this.label2.Text = "Normal Color:";
+            // 
+            // errorRichTextBox
+            // 
+            this.errorRichTextBox.BackColor = System.Drawing.Color.White;
+            this.errorRichTextBox.Location = new System.Drawing.Point(106, 186);
+            this.errorRichTextBox.Margin = new System.Windows.Forms.Padding(3, 12, 3, 0);
+            this.errorRichTextBox.Multiline = false;
+            this.errorRichTextBox.Name = "errorRichTextBox";
+            this.errorRichTextBox.ReadOnly = true;
+            this.errorRichTextBox.Size = new System.Drawing.Size(254, 28);
+            this.errorRichTextBox.TabIndex = 10;
+            this.errorRichTextBox.TabStop = false;
+            this.errorRichTextBox.Text = "Error log entry text";
+            // 
+            // warningRichTextBox
+            // 
+            this.warningRichTextBox.BackColor = System.Drawing.Color.White;
+            this.warningRichTextBox.Location = new System.Drawing.Point(106, 146);
+            this.warningRichTextBox.Margin = new System.Windows.Forms.Padding(3, 12, 3, 0);
+            this.warningRichTextBox.Multiline = false;
+            this.warningRichTextBox.Name = "warningRichTextBox";
+            this.warningRichTextBox.ReadOnly = true;
+            this.warningRichTextBox.Size = new System.Drawing.Size(254, 28);
+            this.warningRichTextBox.TabIndex = 7;
+            this.warningRichTextBox.TabStop = false;
+            this.warningRichTextBox.Text = "Warning log entry text";
+            // 
+            // debugRichTextBox
+            // 
+            this.debugRichTextBox.BackColor = System.Drawing.Color.White;
+            this.debugRichTextBox.Location = new System.Drawing.Point(106, 106);
+            this.debugRichTextBox.Margin = new System.Windows.Forms.Padding(3, 12, 3, 0);
+            this.debugRichTextBox.Multiline = false;
+            this.debugRichTextBox.Name = "debugRichTextBox";
+            this.debugRichTextBox.ReadOnly = true;
+            this.debugRichTextBox.Size = new System.Drawing.Size(254, 28);
+            this.debugRichTextBox.TabIndex = 4;
+            this.debugRichTextBox.TabStop = false;
+            this.debugRichTextBox.Text = "Debug log entry text";
+            // 
+            // displayFontRichTextBox
+            // 
+            this.displayFontRichTextBox.BackColor = System.Drawing.Color.White;
+            this.displayFontRichTextBox.Location = new System.Drawing.Point(106, 26);
+            this.displayFontRichTextBox.Margin = new System.Windows.Forms.Padding(3, 10, 3, 0);
+            this.displayFontRichTextBox.Multiline = false;
+            this.displayFontRichTextBox.Name = "displayFontRichTextBox";
+            this.displayFontRichTextBox.ReadOnly = true;
+            this.displayFontRichTextBox.Size = new System.Drawing.Size(254, 28);
+            this.displayFontRichTextBox.TabIndex = 1;
+            this.displayFontRichTextBox.TabStop = false;
+            this.displayFontRichTextBox.Text = "";
+            // 
+            // errorColorButton
+            // 
+            this.errorColorButton.Location = new System.Drawing.Point(366, 189);
+            this.errorColorButton.Name = "errorColorButton";
+            this.errorColorButton.Size = new System.Drawing.Size(75, 23);
+            this.errorColorButton.TabIndex = 11;
+            this.errorColorButton.Text = "Set Color...";
+            this.errorColorButton.UseVisualStyleBackColor = true;
+            this.errorColorButton.Click += new System.EventHandler(this.ColorButton_Click);
+            // 
+            // warningColorButton
+            // 
+            this.warningColorButton.Location = new System.Drawing.Point(366, 149);
+            this.warningColorButton.Name = "warningColorButton";
+            this.warningColorButton.Size = new System.Drawing.Size(75, 23);
+            this.warningColorButton.TabIndex = 8;
+            this.warningColorButton.Text = "Set Color...";
+            this.warningColorButton.UseVisualStyleBackColor = true;
+            this.warningColorButton.Click += new System.EventHandler(this.ColorButton_Click);
+            // 
+            // debugColorButton
+            // 
+            this.debugColorButton.Location = new System.Drawing.Point(366, 109);
+            this.debugColorButton.Name = "debugColorButton";
+            this.debugColorButton.Size = new System.Drawing.Size(75, 23);
+            this.debugColorButton.TabIndex = 5;
+            this.debugColorButton.Text = "Set Color...";
+            this.debugColorButton.UseVisualStyleBackColor = true;
+            this.debugColorButton.Click += new System.EventHandler(this.ColorButton_Click);
+            // 
+            // displayFontButton
+            // 
+            this.displayFontButton.Location = new System.Drawing.Point(366, 29);
+            this.displayFontButton.Margin = new System.Windows.Forms.Padding(3, 3, 12, 3);
+            this.displayFontButton.Name = "displayFontButton";
+            this.displayFontButton.Size = new System.Drawing.Size(75, 23);
+            this.displayFontButton.TabIndex = 2;
+            this.displayFontButton.Text = "Set Font...";
+            this.displayFontButton.UseVisualStyleBackColor = true;
+            this.displayFontButton.Click += new System.EventHandler(this.displayFontButton_Click);
+            // 
+            // label5
+            // 
+            this.label5.AutoSize = true;
+            this.label5.Location = new System.Drawing.Point(15, 194);
+            this.label5.Margin = new System.Windows.Forms.Padding(12, 12, 3, 3);
+            this.label5.Name = "label5";
+            this.label5.Size = new System.Drawing.Size(59, 13);
+            this.label5.TabIndex = 9;
+            this.label5.Text = "Error Color:";
+            // 
+            // label4
+            // 
+            this.label4.AutoSize = true;
+            this.label4.Location = new System.Drawing.Point(15, 154);
+            this.label4.Margin = new System.Windows.Forms.Padding(12, 12, 3, 3);
+            this.label4.Name = "label4";
+            this.label4.Size = new System.Drawing.Size(77, 13);
+            this.label4.TabIndex = 6;
+            this.label4.Text = "Warning Color:";
+            // 
+            // label3
+            // 
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(15, 114);
+            this.label3.Margin = new System.Windows.Forms.Padding(12, 12, 3, 3);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(69, 13);
+            this.label3.TabIndex = 3;
+            this.label3.Text = "Debug Color:";
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(15, 34);
+            this.label1.Margin = new System.Windows.Forms.Padding(12, 12, 3, 3);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(68, 13);
+            this.label1.TabIndex = 0;
+            this.label1.Text = "Display Font:";
+            // 
+            // fontDialog
+            // 
+            this.fontDialog.AllowScriptChange = false;
+            this.fontDialog.AllowVerticalFonts = false;
+            this.fontDialog.FontMustExist = true;
+            this.fontDialog.ShowEffects = false;
+            // 
+            // cancelButton
+            // 
+            this.cancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.cancelButton.Location = new System.Drawing.Point(387, 247);
+            this.cancelButton.Name = "cancelButton";
+            this.cancelButton.Size = new System.Drawing.Size(75, 23);
+            this.cancelButton.TabIndex = 2;
+            this.cancelButton.Text = "&Cancel";
+            this.cancelButton.UseVisualStyleBackColor = true;
+            this.cancelButton.Click += new System.EventHandler(this.cancelButton_Click);
+            // 
+            // okButton
+            // 
+            this.okButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.okButton.Location = new System.Drawing.Point(306, 247);
+            this.okButton.Name = "okButton";
+            this.okButton.Size = new System.Drawing.Size(75, 23);
+            this.okButton.TabIndex = 1;
+            this.okButton.Text = "&OK";
+            this.okButton.UseVisualStyleBackColor = true;
+            this.okButton.Click += new System.EventHandler(this.okButton_Click);
+            // 
+            // defaultsButton
+            // 
+            this.defaultsButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.defaultsButton.AutoSize = true;
+            this.defaultsButton.Location = new System.Drawing.Point(12, 247);
+            this.defaultsButton.Name = "defaultsButton";
+            this.defaultsButton.Size = new System.Drawing.Size(98, 23);
+            this.defaultsButton.TabIndex = 3;
+            this.defaultsButton.Text = "Load Default";
+            this.defaultsButton.UseVisualStyleBackColor = true;
+            this.defaultsButton.Click += new System.EventHandler(this.defaultsButton_Click);
+            // 
+            // PreferencesForm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.CancelButton = this.cancelButton;
+            this.ClientSize = new System.Drawing.Size(474, 282);
+            this.Controls.Add(this.defaultsButton);
+            this.Controls.Add(this.okButton);
+            this.Controls.Add(this.cancelButton);
+            this.Controls.Add(this.colorsGroupBox);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "PreferencesForm";
+            this.Text = "LogViewer Preferences";
+            this.Load += new System.EventHandler(this.PreferencesForm_Load);
+            this.colorsGroupBox.ResumeLayout(false);
+            this.colorsGroupBox.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+
+        private System.Windows.Forms.GroupBox colorsGroupBox;
+        private System.Windows.Forms.Button errorColorButton;
+        private System.Windows.Forms.Button warningColorButton;
+        private System.Windows.Forms.Button debugColorButton;
+        private System.Windows.Forms.Button displayFontButton;
+        private System.Windows.Forms.Label label5;
+        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.FontDialog fontDialog;
+        private System.Windows.Forms.Button cancelButton;
+        private System.Windows.Forms.Button okButton;
+        private System.Windows.Forms.Button defaultsButton;
+        private System.Windows.Forms.RichTextBox displayFontRichTextBox;
+        private System.Windows.Forms.RichTextBox errorRichTextBox;
+        private System.Windows.Forms.RichTextBox warningRichTextBox;
+        private System.Windows.Forms.RichTextBox debugRichTextBox;
+        private System.Windows.Forms.ColorDialog colorDialog;
+        private System.Windows.Forms.Button normalColorButton;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.RichTextBox normalRichTextBox;
+    }
+}
