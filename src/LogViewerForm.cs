@@ -253,11 +253,11 @@ namespace Brimelio.LogViewer
 						else
 							block = new List<string>() { line };
 					}
-
-					// On last block add it
-					if (logReader.Peek() < 0)
-						parser.AddEntry(block);
 				}
+
+				// On last block add it
+				if (logReader.Peek() < 0)
+					parser.AddEntry(block);
 
 				if (logReader.EndOfStream)
 					break;
@@ -424,13 +424,13 @@ namespace Brimelio.LogViewer
 							else
 								block = new List<string>() { line };
 						}
+					}
 
-						// On last block add it
-						if (logReader.Peek() < 0)
-						{
-							parser.AddEntry(block);
-							break;
-						}
+					// On last block add it
+					if (logReader.Peek() < 0)
+					{
+						parser.AddEntry(block);
+						break;
 					}
 				}
 
@@ -701,6 +701,10 @@ namespace Brimelio.LogViewer
 			PreferencesForm aa = new PreferencesForm();
 			if (DialogResult.OK == aa.ShowDialog(this))
 			{
+				// Mono's bindings do not follow the settings' PropertyChanged, so the view reads
+				// its font and normal colour again here.
+				foreach (Binding binding in logView.DataBindings)
+					binding.ReadValue();
 				if (fileInfo != null)
 					LoadLogFile(true);
 			}
