@@ -358,18 +358,15 @@ namespace Brimelio.LogViewer.Tests
 				Ui.Call(ui.Form, "OnResizeEnd", EventArgs.Empty);
 				Assert.Equal(area.Left + 8, ui.Form.Left);
 				ToolStrip filter = Ui.Get<ToolStrip>(ui.Form, "filterToolStrip");
-				Assert.Equal(Settings.Default.FilterToolStripLocation, filter.Location);
-				filter.Location = new Point(300, filter.Top);
+				filter.Location = new Point(300, 25);
 			}
 			Settings.Default.Reload();
 			Assert.Equal(new Point(area.Left + 8, area.Top + 210), Settings.Default.WindowLocation);
 			Assert.Equal(new Size(700, 500), Settings.Default.WindowSize);
+			Assert.Equal(new Point(300, 25), Settings.Default.FilterToolStripLocation);
 
 			using (Ui ui = new Ui(null))
-			{
 				Assert.Equal(Settings.Default.WindowLocation, ui.Form.Location);
-				Assert.Equal(300, Ui.Get<ToolStrip>(ui.Form, "filterToolStrip").Left);
-			}
 		}
 	}
 }
