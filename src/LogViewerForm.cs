@@ -334,8 +334,9 @@ namespace Brimelio.LogViewer
 
 				fsWatcher.Path = fileInfo.DirectoryName;
 				fsWatcher.Filter = fileInfo.Name;
-				// Only size and write-time changes to this one file name raise Changed.
-				fsWatcher.NotifyFilter = NotifyFilters.Size | NotifyFilters.LastWrite;
+				// Creating or deleting this one file name raises Created or Deleted, and size and
+				// write-time changes to it raise Changed.
+				fsWatcher.NotifyFilter = NotifyFilters.FileName | NotifyFilters.Size | NotifyFilters.LastWrite;
 				fsWatcher.Created += fsWatcher_Changed;
 				fsWatcher.Deleted += fsWatcher_Changed;
 				fsWatcher.Changed += fsWatcher_Changed;
@@ -566,7 +567,7 @@ namespace Brimelio.LogViewer
 			{
 				if (e.ChangeType == WatcherChangeTypes.Created)
 				{
-					LoadLogFile(true);
+					syncContext.Send(state => { LoadLogFile(true); }, null);
 				}
 				else if (e.ChangeType == WatcherChangeTypes.Deleted)
 				{

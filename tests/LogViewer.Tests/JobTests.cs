@@ -152,6 +152,16 @@ namespace Brimelio.LogViewer.Tests
 			}
 			Settings.Default.Reload();
 			Assert.False(Settings.Default.AutoRefresh);
+
+			// Deleted while off, made again once on: the new file is loaded on the form's thread.
+			using (Ui ui = new Ui(path))
+			{
+				File.Delete(path);
+				ui.Pump(500);
+				ui.Key(Keys.Control | Keys.U);
+				File.WriteAllText(path, "2026-12-14 09:00:00 ERROR Restarted\n");
+				Assert.True(ui.PumpUntil(() => ui.View.LineCount == 1));
+			}
 		}
 
 		[Fact]

@@ -29,6 +29,8 @@ namespace Brimelio.LogViewer.Tests
 
 		public Ui(string path, params Action<Form>[] dialogs)
 		{
+			// As under a debugger, a control touched from another thread throws.
+			Control.CheckForIllegalCrossThreadCalls = true;
 			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 			timer.Tick += OnTick;
 			timer.Start();
