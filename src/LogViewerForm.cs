@@ -699,8 +699,8 @@ namespace Brimelio.LogViewer
 			if (this.loadLogBackgroundWorker.IsBusy)
 				return;
 
-			PreferencesForm aa = new PreferencesForm();
-			if (DialogResult.OK == aa.ShowDialog(this))
+			PreferencesForm preferencesForm = new PreferencesForm();
+			if (DialogResult.OK == preferencesForm.ShowDialog(this))
 			{
 				// Mono's bindings do not follow the settings' PropertyChanged, so the view reads
 				// its font and normal colour again here.
@@ -713,8 +713,8 @@ namespace Brimelio.LogViewer
 
 		private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			AboutForm aa = new AboutForm();
-			aa.ShowDialog(this);
+			AboutForm aboutForm = new AboutForm();
+			aboutForm.ShowDialog(this);
 		}
 
 		private void contextMenuStrip_Opening(object sender, CancelEventArgs e)
