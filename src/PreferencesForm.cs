@@ -61,7 +61,7 @@ namespace Brimelio.LogViewer
 
 		private void displayFontButton_Click(Object sender, EventArgs e)
 		{
-			if ((sender is Button))
+			if (sender is Button)
 			{
 				// The dialog opens on the current font. The loop below also sets
 				// displayFontRichTextBox, because it is one of the group box's rich text boxes,
